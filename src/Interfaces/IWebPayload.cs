@@ -1,0 +1,6 @@
+namespace CYDAVIK.WebServices.V1.Interfaces
+{
+	public interface IWebPayload
+	{
+	}
+}
